@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks the controller that drives the game's screens.
+/// </summary>
+public interface IUI
+{
+}
