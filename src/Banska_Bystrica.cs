@@ -87,7 +87,7 @@ public class Banska_Bystrica : MonoBehaviour, IBuildingSprites {
 			if (isUpClock) {
 				// After a clock piece, the last upper sprite is excluded.
 				index = Random.Range (0, upParts.Length - 1);
-				isWindow = false;
+				isUpClock = false;
 			}
 			if (isUpTraim) {
 				int[] upPartIndex = {0, 2, 3, 4, 5};

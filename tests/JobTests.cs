@@ -152,9 +152,9 @@ public class JobTests
         play.Scene.Frame();
         Assert.Equal("PURCHASE CANCELLED!", select.purchaseStatusText.text);
 
-        GamePreferences.Instance.Coins = 4500;
+        GamePreferences.Instance.Coins = 4000;
         play.Click("SelectBuildController.OnClickUnlockBuild");
-        Assert.Equal(500, GamePreferences.Instance.Coins);
+        Assert.Equal(0, GamePreferences.Instance.Coins);
         Assert.True(select.selectbuildButton.activeSelf);
         Assert.False(select.unlockBuildButton.activeSelf);
 
