@@ -82,7 +82,7 @@ public class Scene : IDisposable
         Frame();
     }
 
-    public T Get<T>()
+    private T Get<T>()
     {
         return scripts.OfType<T>().First();
     }
@@ -241,6 +241,7 @@ public class Scene : IDisposable
                 break;
             case "pause":
                 Pause();
+                Frame();
                 break;
             case "quit":
                 Application.Quit();

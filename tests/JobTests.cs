@@ -10,16 +10,11 @@ using Xunit;
 /// </summary>
 public class JobTests
 {
-    private static STATUS Status
-    {
-        get { return (STATUS)GameController.Instance.GameStatus; }
-    }
-
     [Fact]
     public void StartUp()
     {
         using Play play = new Play();
-        Assert.Equal(STATUS.MENU, Status);
+        Assert.Equal(STATUS.MENU, Play.Status);
         Assert.Equal("BEST SCORE: 0", UIController.Instance.bestScoreTexts[0].text);
         Assert.Equal("GAMES PLAYED: 0", UIController.Instance.gamesPlayedTexts[0].text);
         Assert.Equal("0", UIController.Instance.coinsTexts[0].text);
@@ -36,25 +31,25 @@ public class JobTests
         using Play play = new Play();
         GamePreferences.Instance.Tutorial = 0;
         play.Click("UIController.OnClickPlay");
-        Assert.Equal(STATUS.SELECT_BUILD, Status);
+        Assert.Equal(STATUS.SELECT_BUILD, Play.Status);
         play.Click("SelectBuildController.OnClickSelectBuild");
-        Assert.Equal(STATUS.GAME, Status);
+        Assert.Equal(STATUS.GAME, Play.Status);
 
         play.DropClean();
         Assert.Equal(1, GameController.Instance.Score);
         Assert.Equal(2, GamePreferences.Instance.Coins);
         Assert.NotEmpty(UIController.Instance.egoText.text);
         play.EndRound();
-        Assert.Equal(STATUS.CONTINUE, Status);
+        Assert.Equal(STATUS.CONTINUE, Play.Status);
         play.Click("UIController.OnClickSkipReward");
-        Assert.Equal(STATUS.STATS, Status);
+        Assert.Equal(STATUS.STATS, Play.Status);
         int score = GameController.Instance.Score;
         Assert.Equal("<b>SCORE: " + score + "</b>", UIController.Instance.resultScoreText.text);
         Assert.Equal("BEST SCORE: " + score, UIController.Instance.bestScoreTexts[0].text);
         Assert.Equal("NEW RECORD!", UIController.Instance.newRecordText.text);
 
         play.Click("UIController.OnClickPlay");
-        Assert.Equal(STATUS.GAME, Status);
+        Assert.Equal(STATUS.GAME, Play.Status);
     }
 
     [Fact]
@@ -63,10 +58,10 @@ public class JobTests
         using Play play = new Play();
         play.Click("UIController.OnClickPlay");
         play.Click("SelectBuildController.OnClickSelectBuild");
-        Assert.Equal(STATUS.TUTORIAL, Status);
+        Assert.Equal(STATUS.TUTORIAL, Play.Status);
         Assert.StartsWith("<b>PLACE THE PART", UIController.Instance.tutorialGameText.text);
         play.Click("UIController.OnClickTutorialGame");
-        Assert.Equal(STATUS.GAME, Status);
+        Assert.Equal(STATUS.GAME, Play.Status);
         Assert.Equal(0, GamePreferences.Instance.Tutorial);
         Assert.Empty(UIController.Instance.tutorialGameText.text);
     }
@@ -102,14 +97,14 @@ public class JobTests
         play.Scene.Frame();
         Assert.True(UIController.Instance.rewardObjects[0].activeSelf);
         play.Click("UIController.OnClickRewardStart");
-        Assert.Equal(STATUS.GAME, Status);
+        Assert.Equal(STATUS.GAME, Play.Status);
         Assert.Equal(20, GameController.Instance.Score);
         Assert.Equal(Scene.BUILDING_PARTS, Enumerable.Range(0, Scene.BUILDING_PARTS).Count(i => Building.Instance.transform.GetChild(i).gameObject.activeSelf));
 
         play.EndRound();
-        Assert.Equal(STATUS.CONTINUE, Status);
+        Assert.Equal(STATUS.CONTINUE, Play.Status);
         play.Click("UIController.OnClickRewardContinue");
-        Assert.Equal(STATUS.GAME, Status);
+        Assert.Equal(STATUS.GAME, Play.Status);
         Assert.False(Building.Instance.top.activeSelf);
         Assert.Equal(2.5f, play.Scene.MovingPart.GetComponent<SpriteRenderer>().size.x);
     }
@@ -167,7 +162,7 @@ public class JobTests
         play.Click("SelectBuildController.OnClickSelectBuild");
         Assert.Equal(1, GamePreferences.Instance.BuildIndex);
         Assert.Same(Banska_Bystrica.Instance, Building.Instance.InstanceBuild);
-        Assert.Equal(STATUS.TUTORIAL, Status);
+        Assert.Equal(STATUS.TUTORIAL, Play.Status);
     }
 
     [Fact]
@@ -198,13 +193,13 @@ public class JobTests
     {
         using Play play = new Play();
         play.Click("UIController.OnClickQuizMenu");
-        Assert.Equal(STATUS.QUIZ_MENU, Status);
+        Assert.Equal(STATUS.QUIZ_MENU, Play.Status);
         Assert.Equal("UIController.quizButtonSprites[1]", UIController.Instance.quizButtonsImages[0].sprite.name);
         Assert.Equal("UIController.quizButtonSprites[0]", UIController.Instance.quizButtonsImages[1].sprite.name);
         Assert.False(UIController.Instance.quizButtons[1].GetComponent<UnityEngine.UI.Button>().enabled);
 
         play.Click("UIController.OnClickSelectQuiz", 0);
-        Assert.Equal(STATUS.QUIZ, Status);
+        Assert.Equal(STATUS.QUIZ, Play.Status);
         for (int i = 1; i <= 5; i++)
         {
             Assert.Equal("<b>" + i + "</b> of 5", UIController.Instance.quizProgress.text);
@@ -214,7 +209,7 @@ public class JobTests
         Assert.StartsWith("<b>CONGRATULATIONS!</b>", UIController.Instance.quizQuestion.text);
         Assert.Equal(500, GamePreferences.Instance.Coins);
         play.Click("ProgressQuestionSystem.GoToQuizMenu");
-        Assert.Equal(STATUS.QUIZ_MENU, Status);
+        Assert.Equal(STATUS.QUIZ_MENU, Play.Status);
         Assert.Equal("UIController.quizButtonSprites[2]", UIController.Instance.quizButtonsImages[0].sprite.name);
         Assert.Equal("UIController.quizButtonSprites[1]", UIController.Instance.quizButtonsImages[1].sprite.name);
     }
@@ -224,7 +219,7 @@ public class JobTests
     {
         using Play play = new Play();
         play.Click("UIController.OnClickSettings");
-        Assert.Equal(STATUS.SETTINGS, Status);
+        Assert.Equal(STATUS.SETTINGS, Play.Status);
         play.Click("UIController.OnClickSound");
         Assert.Equal(0, GamePreferences.Instance.Sound);
         play.Click("UIController.OnClickMusic");
@@ -254,32 +249,32 @@ public class JobTests
     {
         using Play play = new Play();
         play.Scene.Key(KeyCode.Escape);
-        Assert.Equal(STATUS.QUIT, Status);
+        Assert.Equal(STATUS.QUIT, Play.Status);
         play.Scene.Key(KeyCode.Escape);
-        Assert.Equal(STATUS.MENU, Status);
+        Assert.Equal(STATUS.MENU, Play.Status);
 
         play.StartRound();
         play.Click("UIController.OnClickPause");
-        Assert.Equal(STATUS.PAUSE, Status);
+        Assert.Equal(STATUS.PAUSE, Play.Status);
         play.Click("UIController.OnClickBack");
-        Assert.Equal(STATUS.GAME, Status);
+        Assert.Equal(STATUS.GAME, Play.Status);
         play.Scene.Key(KeyCode.Escape);
-        Assert.Equal(STATUS.PAUSE, Status);
+        Assert.Equal(STATUS.PAUSE, Play.Status);
         play.Scene.Key(KeyCode.Escape);
-        Assert.Equal(STATUS.GAME, Status);
+        Assert.Equal(STATUS.GAME, Play.Status);
 
         play.DropClean();
         play.Click("UIController.OnClickPause");
         play.Click("UIController.OnClickRestart");
-        Assert.Equal(STATUS.GAME, Status);
+        Assert.Equal(STATUS.GAME, Play.Status);
         Assert.Equal(0, GameController.Instance.Score);
         play.Click("UIController.OnClickPause");
         play.Click("UIController.OnClickSelectBuild");
-        Assert.Equal(STATUS.SELECT_BUILD, Status);
+        Assert.Equal(STATUS.SELECT_BUILD, Play.Status);
         play.Scene.Key(KeyCode.Escape);
-        Assert.Equal(STATUS.PAUSE, Status);
+        Assert.Equal(STATUS.PAUSE, Play.Status);
         play.Click("UIController.OnClickMenu");
-        Assert.Equal(STATUS.MENU, Status);
+        Assert.Equal(STATUS.MENU, Play.Status);
     }
 
     [Fact]
@@ -294,7 +289,7 @@ public class JobTests
         play.Click("UIController.OnClickRate");
         Assert.Equal(2, play.Output.Split("open url: https://play.google.com/store/apps/details?id=").Length - 1);
         play.Click("UIController.OnClickBack");
-        Assert.Equal(STATUS.MENU, Status);
+        Assert.Equal(STATUS.MENU, Play.Status);
 
         play.Scene.Key(KeyCode.Escape);
         GamePreferences.Instance.Coins = 7;

@@ -76,6 +76,11 @@ public sealed class Play : IDisposable
         Scene.Wait(2.1f);
     }
 
+    public static STATUS Status
+    {
+        get { return (STATUS)GameController.Instance.GameStatus; }
+    }
+
     public float Offset
     {
         get { return Scene.MovingPart.localPosition.x - Scene.PlacedPart.localPosition.x; }

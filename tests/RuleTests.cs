@@ -11,11 +11,6 @@ using Xunit;
 /// </summary>
 public class RuleTests
 {
-    private static STATUS Status
-    {
-        get { return (STATUS)GameController.Instance.GameStatus; }
-    }
-
     [Fact]
     public void ADropIsTrimmedRecentredAndPaid()
     {
@@ -90,11 +85,11 @@ public class RuleTests
         using Play play = new Play();
         play.StartRound();
         play.EndRound();
-        Assert.Equal(STATUS.CONTINUE, Status);
+        Assert.Equal(STATUS.CONTINUE, Play.Status);
         play.Click("UIController.OnClickRewardContinue");
-        Assert.Equal(STATUS.GAME, Status);
+        Assert.Equal(STATUS.GAME, Play.Status);
         play.EndRound();
-        Assert.Equal(STATUS.STATS, Status);
+        Assert.Equal(STATUS.STATS, Play.Status);
     }
 
     [Fact]
