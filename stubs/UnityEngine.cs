@@ -249,11 +249,9 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public Vector3 eulerAngles;
-
         public static Quaternion Euler(Vector3 euler)
         {
-            return new Quaternion { eulerAngles = euler };
+            return new Quaternion();
         }
     }
 
