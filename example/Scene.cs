@@ -39,6 +39,8 @@ public class Scene : IDisposable
 
     private readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
     private readonly List<Text> texts = new List<Text>();
+    private readonly List<Image> images = new List<Image>();
+    private readonly List<GameObject> objects = new List<GameObject>();
     private readonly Dictionary<string, string> shown = new Dictionary<string, string>();
 
     public bool HasQuit { get; private set; }
@@ -115,12 +117,19 @@ public class Scene : IDisposable
             return array;
         }
         if (type == typeof(GameObject))
-            return new GameObject(name);
+        {
+            GameObject gameObject = new GameObject(name);
+            if (!name.EndsWith("UI"))
+                objects.Add(gameObject);
+            return gameObject;
+        }
         if (typeof(Component).IsAssignableFrom(type))
         {
             Component component = new GameObject(name).AddComponent(type);
             if (component is Text text)
                 texts.Add(text);
+            if (component is Image image)
+                images.Add(image);
             return component;
         }
         if (typeof(UnityEngine.Object).IsAssignableFrom(type))
@@ -260,8 +269,9 @@ public class Scene : IDisposable
     }
 
     /// <summary>
-    /// Prints what changed on the screen since the last print: the status, the texts, the moving
-    /// part and the sprite of the part placed last.
+    /// Prints what changed on the screen since the last print: the status, the texts, the pictures,
+    /// the objects shown or hidden apart from the screen panels, the moving part and the sprite of
+    /// the part placed last.
     /// </summary>
     public void Print()
     {
@@ -269,6 +279,10 @@ public class Scene : IDisposable
         Show("status", status.ToString());
         foreach (Text text in texts)
             Show(text.name, text.text.Replace("\r", string.Empty).Replace("\n", " "));
+        foreach (Image image in images)
+            Show(image.name, image.sprite == null ? string.Empty : image.sprite.name);
+        foreach (GameObject gameObject in objects)
+            Show(gameObject.name, gameObject.activeSelf ? "shown" : "hidden");
         if (status == STATUS.GAME)
         {
             Show("moving part", string.Format(CultureInfo.InvariantCulture, "x {0:0.00}, width {1:0.00}", MovingPart.localPosition.x, MovingPart.GetComponent<SpriteRenderer>().size.x));
