@@ -51,7 +51,8 @@ public class AdsController : MonoBehaviour
         {
             // Opening a banner triggers a new banner request on the main thread, since the event
             // handler only sets a flag. The new BannerView does not get the OnAdOpening handler,
-            // so this happens only for the first banner.
+            // so this happens only for the first banner. The opened banner is destroyed first.
+            banner.Destroy();
             RequestBanner();
 			isBannerAdOpened = false;
 		}
@@ -113,8 +114,9 @@ public class AdsController : MonoBehaviour
             else
             {
                 interstitial.Show();
-                // An interstitial object is single-use here, so a fresh one is requested right
-                // after showing.
+                // An interstitial object is single-use here, so it is destroyed and a fresh one
+                // is requested right after showing.
+                interstitial.Destroy();
                 RequestInterstitial();
                 interstitialLimit = 5;
             }

@@ -41,9 +41,8 @@ public class AdsVideoController : MonoBehaviour
 
 	private void Update()
     {
-        // The failure branch runs before the success branch; because the reward handler sets
-        // isRewardSuccess, a rewarded then closed video in the same frame runs both branches.
-        if (isRewardFail)
+        // A rewarded then closed video in the same frame runs only the success branch.
+        if (isRewardFail && !isRewardSuccess)
         {
             if (isStartReward)
             {
@@ -84,6 +83,7 @@ public class AdsVideoController : MonoBehaviour
             }
             RequestStartRewardedVideo();
             isRewardSuccess = false;
+            isRewardFail = false;
         }
 	}
 	
@@ -108,7 +108,7 @@ public class AdsVideoController : MonoBehaviour
     }
     
 	/// <summary>
-	/// Closing counts as a fail flag even when a reward was also given.
+	/// Closing sets the fail flag; Update ignores it when a reward was also given.
 	/// </summary>
 	public void HandleStartRewardBasedVideoClosed(object sender, EventArgs args)
 	{

@@ -303,12 +303,12 @@ public class Building : MonoBehaviour {
 		building [buildingPartIndex].GetComponent<SpriteRenderer> ().size = new Vector2(buildingPartSize.x, buildingPartSize.y);
 		building [buildingPartIndex].GetComponent<SpriteRenderer> ().sprite = InstanceBuild.GetSpriteSpawn (buildingPartSize);
 
-		// The counter can drop below zero here; CreateFlagBehavior only checks for 3 or more.
 		flagCount--;
 
 		// isFlag is true only if the undone placement put up a flag, so only then is that flag
-		// withdrawn, stepping back through the ring.
+		// withdrawn, stepping back through the ring, and the counter goes back to 2.
 		if (isFlag) {
+			flagCount = 2;
 			flagIndex--;
 			if (flagIndex < 0)
 				flagIndex = objectOfFlags.transform.childCount - 1;	

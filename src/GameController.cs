@@ -63,7 +63,7 @@ public class GameController : MonoBehaviour
 
     void CheckBestScore()
     {
-        if (score >= GamePreferences.Instance.BestScore)
+        if (score > GamePreferences.Instance.BestScore)
         {
             if (score > 0)
             {

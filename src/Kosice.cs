@@ -91,7 +91,7 @@ public class Kosice : MonoBehaviour, IBuildingSprites
                             index = 6;
                         }
                     }
-                    if (scale.x < 1.7 && index == 4)
+                    if (scale.x < 1.7 && index == 6)
                     {
                         index = 0;
                     }

@@ -120,17 +120,17 @@ public class Nitra : MonoBehaviour, IBuildingSprites
             }
 
 
-            if (index == 2)
+            if (!isSpace && index == 2)
             {
                 isBasicWhiteWindow = true;
             }
 
-            if (index == 3)
+            if (!isSpace && index == 3)
             {
                 isBasicDoubleWindow = true;
             }
 
-            if (index == 4)
+            if (!isSpace && index == 4)
             {
                 isBasicGreenWindow = true;
             }

@@ -72,9 +72,8 @@ public class PlayServicesController : MonoBehaviour
                     Social.ShowLeaderboardUI();
                     checkHighscore = false;
                 }
-
-                checkActivation = false;
             });
+            checkActivation = false;
         }
     }
 

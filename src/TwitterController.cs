@@ -26,10 +26,9 @@ public class TwitterController : MonoBehaviour {
 	/// anything else Slovak.
 	/// </summary>
 	public void ShareScore(){
-		string shareLinkTwitter = GamePreferences.Instance.Language == 0 ? (sharePath + "I reach distance " + GameController.Instance.Score + "m! " +
-			"\nPlay Slovakia Up -> " + gameLink) : (sharePath + "Dosiahol som výšku " + GameController.Instance.Score + "m! " +
-				"\nPoď hrať Slovakia Up -> " + gameLink);
-		// The text is concatenated without URL encoding.
+		string shareLinkTwitter = sharePath + System.Uri.EscapeDataString (GamePreferences.Instance.Language == 0 ? ("I reach distance " + GameController.Instance.Score + "m! " +
+			"\nPlay Slovakia Up -> " + gameLink) : ("Dosiahol som výšku " + GameController.Instance.Score + "m! " +
+				"\nPoď hrať Slovakia Up -> " + gameLink));
 		Application.OpenURL (shareLinkTwitter);
 	}
 
@@ -37,8 +36,8 @@ public class TwitterController : MonoBehaviour {
 	/// Builds a post inviting others to play, with the store link.
 	/// </summary>
 	public void ShareGame(){
-		string shareLinkTwitter = GamePreferences.Instance.Language == 0 ? sharePath + "Play Slovakia Up! \nDownload link -> " + gameLink :
-			sharePath + "Poď hrať Slovakia Up! \nOdkaz na stiahnutie -> " + gameLink;
+		string shareLinkTwitter = sharePath + System.Uri.EscapeDataString (GamePreferences.Instance.Language == 0 ? "Play Slovakia Up! \nDownload link -> " + gameLink :
+			"Poď hrať Slovakia Up! \nOdkaz na stiahnutie -> " + gameLink);
 		Application.OpenURL (shareLinkTwitter);
 	}
 }

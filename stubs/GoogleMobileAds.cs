@@ -1,5 +1,5 @@
 // Stand-in for the mobile ads plug-in (GoogleMobileAds.Api): no ad is fetched. LoadAd makes an ad
-// ready, Show and Hide print what is shown, and a rewarded video that is shown plays to its end.
+// ready, Show, Hide and a banner's Destroy print what is shown, and a rewarded video that is shown plays to its end.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -56,6 +56,11 @@ namespace GoogleMobileAds.Api
         {
             Console.WriteLine("ad: banner hidden");
         }
+
+        public void Destroy()
+        {
+            Console.WriteLine("ad: banner " + adUnitId + " destroyed");
+        }
     }
 
     public class InterstitialAd
@@ -82,6 +87,11 @@ namespace GoogleMobileAds.Api
         {
             loaded = false;
             Console.WriteLine("ad: interstitial " + adUnitId + " shown");
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
         }
     }
 

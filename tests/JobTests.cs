@@ -98,6 +98,7 @@ public class JobTests
         Assert.True(UIController.Instance.rewardObjects[0].activeSelf);
         play.Click("UIController.OnClickRewardStart");
         Assert.Equal(STATUS.GAME, Play.Status);
+        Assert.Equal(1, GamePreferences.Instance.GamesPlayed);
         Assert.Equal(20, GameController.Instance.Score);
         Assert.Equal(Scene.BUILDING_PARTS, Enumerable.Range(0, Scene.BUILDING_PARTS).Count(i => Building.Instance.transform.GetChild(i).gameObject.activeSelf));
 
@@ -105,6 +106,7 @@ public class JobTests
         Assert.Equal(STATUS.CONTINUE, Play.Status);
         play.Click("UIController.OnClickRewardContinue");
         Assert.Equal(STATUS.GAME, Play.Status);
+        Assert.Equal(0, GamePreferences.Instance.BestScore);
         Assert.False(Building.Instance.top.activeSelf);
         Assert.Equal(2.5f, play.Scene.MovingPart.GetComponent<SpriteRenderer>().size.x);
     }
@@ -307,10 +309,10 @@ public class JobTests
         play.Click("UIController.OnClickShareGame", 0);
         Assert.Contains("open url: https://www.facebook.com/dialog/feed?app_id=", play.Output);
         play.Click("UIController.OnClickShareGame", 1);
-        Assert.Contains("status=Play", play.Output);
+        Assert.Contains("status=Play%20Slovakia%20Up%21%20%0ADownload%20link%20-%3E%20https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3D", play.Output);
         GameController.Instance.Score = 12;
         play.Click("UIController.OnClickShareScore");
-        Assert.Contains("I reach distance 12m!", play.Output);
+        Assert.Contains("status=I%20reach%20distance%2012m%21%20%0APlay%20Slovakia%20Up%20-%3E%20https", play.Output);
         play.Click("UIController.OnClickInviteFriend");
         Assert.Contains("| Download it for FREE |", play.Output);
         play.Click("UIController.OnClickLanguage");
