@@ -83,12 +83,12 @@ public class Building : MonoBehaviour {
 			}
 
 			// Control of power buttons
-			if (GameController.Instance.Score > 0 && GamePreferences.Instance.Coins >= 40 && isCut && !isFirstReturnPartClick && !top.activeSelf)
+			if (GameController.Instance.Score > 0 && GamePreferences.Instance.Coins >= GameController.RETURN_PART_COINS_VALUE && isCut && !isFirstReturnPartClick && !top.activeSelf)
 				UIController.Instance.ShowGameReturnPartButton (true);
 			else
 				UIController.Instance.ShowGameReturnPartButton (false);
 			
-			if (GameController.Instance.Score > 0 && GamePreferences.Instance.Coins >= 30 && !isFirstSlowmotionPartClick && !top.activeSelf)
+			if (GameController.Instance.Score > 0 && GamePreferences.Instance.Coins >= GameController.SLOWMOTION_PART_COINS_VALUE && !isFirstSlowmotionPartClick && !top.activeSelf)
 				UIController.Instance.ShowGameSlowmotionPartButton (true);
 			else
 				UIController.Instance.ShowGameSlowmotionPartButton (false);

@@ -851,13 +851,13 @@ public class UIController : MonoBehaviour, IUI
         {
             // Undo costs 40 coins. The balance never goes below zero through this path, for
             // example 45 becomes 5 and 39 is refused.
-            if(GamePreferences.Instance.Coins >= 40)
+            if(GamePreferences.Instance.Coins >= GameController.RETURN_PART_COINS_VALUE)
             {
                 Building.Instance.OnClickReturnPart();
                 Music.Instance.PlaySound(0);
                 // Coins are deducted only after the part has been returned, and the counters are
                 // refreshed at once.
-                GamePreferences.Instance.Coins -= 40;
+                GamePreferences.Instance.Coins -= GameController.RETURN_PART_COINS_VALUE;
                 UpdateCoinsText();
             }
         }
@@ -868,11 +868,11 @@ public class UIController : MonoBehaviour, IUI
         if (GameController.Instance.Score > 0)
         {
             // Slow motion costs 30 coins. For example, 30 becomes 0 and 29 is refused.
-            if (GamePreferences.Instance.Coins >= 30)
+            if (GamePreferences.Instance.Coins >= GameController.SLOWMOTION_PART_COINS_VALUE)
             {
                 Building.Instance.OnClickSlowmotionPart();
                 Music.Instance.PlaySound(14);
-                GamePreferences.Instance.Coins -= 30;
+                GamePreferences.Instance.Coins -= GameController.SLOWMOTION_PART_COINS_VALUE;
                 UpdateCoinsText();
             }
         }
