@@ -189,7 +189,7 @@ public class Building : MonoBehaviour {
 		for (int i = 0; i < transform.childCount; i++) {
 			// Slots 0 and 1 start at the city's first-part offset; from slot 2 upward each slot
 			// sits one unit above the previous, so slot i rests at height i.
-			building [i].transform.position = i > 1 ? new Vector2 (0.0f, (float)i) : new Vector2(0.0f, InstanceBuild.GetFirstPartOffest());
+			building [i].transform.position = i > 1 ? new Vector2 (0.0f, i) : new Vector2(0.0f, InstanceBuild.GetFirstPartOffest());
 			building [i].GetComponent<Rigidbody2D> ().simulated = false;
 			building [i].GetComponent<SpriteRenderer> ().sortingOrder = 7;
 			building [i].GetComponent<SpriteRenderer> ().size = buildingPartSize;
@@ -219,7 +219,7 @@ public class Building : MonoBehaviour {
 		// base.
 		buildingPartCount = !reward ? 1 + InstanceBuild.GetFirstPartOffest() : transform.childCount - 1;
 		buildingPartIndex = !reward ? 1 : transform.childCount - 1;
-		cameraPosition = !reward ? new Vector3(0.0f, InstanceBuild.GetCameraOffestY(), -10.0f) : new Vector3 (0.0f, (float)buildingPartCount, -10.0f);
+		cameraPosition = !reward ? new Vector3(0.0f, InstanceBuild.GetCameraOffestY(), -10.0f) : new Vector3 (0.0f, buildingPartCount, -10.0f);
 		// Index is 1 or childCount-1 here, so index-1 is never negative.
 		lastPartPosition = building [buildingPartIndex - 1].transform.localPosition;
 		lastPartSize = building [buildingPartIndex - 1].GetComponent<SpriteRenderer>().size;
@@ -298,8 +298,8 @@ public class Building : MonoBehaviour {
 		lastPartPosition = building [(buildingPartIndex == 0 ? transform.childCount : buildingPartIndex) - 1].transform.localPosition;
 		// The camera only follows after the fourth storey; below that it keeps its start height.
 		if (buildingPartCount > 3)
-			cameraPosition = new Vector3 (0.0f, (float)buildingPartCount, -10.0f);
-		building [buildingPartIndex].transform.localPosition = new Vector2 (0.0f, (float)buildingPartCount);
+			cameraPosition = new Vector3 (0.0f, buildingPartCount, -10.0f);
+		building [buildingPartIndex].transform.localPosition = new Vector2 (0.0f, buildingPartCount);
 		building [buildingPartIndex].GetComponent<SpriteRenderer> ().size = new Vector2(buildingPartSize.x, buildingPartSize.y);
 		building [buildingPartIndex].GetComponent<SpriteRenderer> ().sprite = InstanceBuild.GetSpriteSpawn (buildingPartSize);
 
@@ -332,7 +332,7 @@ public class Building : MonoBehaviour {
 	private void MoveBuildingPart() {
 		// The part of the building more left and right are
 		partTransition += Time.deltaTime * partSpeed;
-		building [buildingPartIndex].transform.localPosition = new Vector2 (Mathf.Sin (partTransition) * PART_MOVING_SIZE, (float)buildingPartCount);
+		building [buildingPartIndex].transform.localPosition = new Vector2 (Mathf.Sin (partTransition) * PART_MOVING_SIZE, buildingPartCount);
 	}
 
 	private void SpawnBuildingPart() {
@@ -343,9 +343,9 @@ public class Building : MonoBehaviour {
 		if (!building [buildingPartIndex].activeSelf)
 			building [buildingPartIndex].SetActive (true);
 		if (buildingPartCount > 3)
-			cameraPosition = new Vector3 (0.0f, (float)buildingPartCount, -10.0f);
+			cameraPosition = new Vector3 (0.0f, buildingPartCount, -10.0f);
 		Vector2 buildImagetSize = new Vector2 (buildingPartSize.x, buildingPartSize.y);
-		building [buildingPartIndex].transform.localPosition = new Vector2 (0.0f, (float)buildingPartCount);
+		building [buildingPartIndex].transform.localPosition = new Vector2 (0.0f, buildingPartCount);
 		building [buildingPartIndex].GetComponent<SpriteRenderer> ().size = buildImagetSize;
 		building [buildingPartIndex].GetComponent<SpriteRenderer> ().sprite = InstanceBuild.GetSpriteSpawn (buildImagetSize);
 		building [buildingPartIndex].GetComponent<SpriteRenderer> ().flipX = flipSprite;
@@ -390,7 +390,7 @@ public class Building : MonoBehaviour {
 			// below. For example, below at 1.0 and dropped at 2.0 gives a new x of 1.5.
 			float middle = lastPartPosition.x + t.localPosition.x / 2;
 			s.size = new Vector2 (buildingPartSize.x, buildingPartSize.y);
-			t.localPosition = new Vector2 (middle - lastPartPosition.x / 2, (float)buildingPartCount);
+			t.localPosition = new Vector2 (middle - lastPartPosition.x / 2, buildingPartCount);
 			building [buildingPartIndex].GetComponent<SpriteRenderer> ().sprite = InstanceBuild.GetSprite (buildingPartSize);
 
 			CreateFlagBehavior (t.position, s.size);
@@ -413,7 +413,7 @@ public class Building : MonoBehaviour {
 					// Extra storeys are placed at the current count height, and the count then
 					// rises. Afterwards the dropped part itself is moved to the new top height at
 					// 412.
-					building [buildingPartIndex].transform.localPosition = new Vector2 (lastPartPosition.x, (float)buildingPartCount);
+					building [buildingPartIndex].transform.localPosition = new Vector2 (lastPartPosition.x, buildingPartCount);
 					building [buildingPartIndex].GetComponent<SpriteRenderer> ().size = buildingPartSize;
 					building [buildingPartIndex].GetComponent<SpriteRenderer> ().sprite = InstanceBuild.GetSpriteCombo(buildingPartSize, i);
 					building [buildingPartIndex].GetComponent<SpriteRenderer> ().flipX = false;
@@ -441,7 +441,7 @@ public class Building : MonoBehaviour {
 
 			// Update part size
 			GameController.Instance.Score++;
-			t.localPosition = new Vector2 (lastPartPosition.x, (float)buildingPartCount);
+			t.localPosition = new Vector2 (lastPartPosition.x, buildingPartCount);
 			CreateFlagBehavior (t.localPosition, s.size);
 		}
 
